@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ActiveObjects : MonoBehaviour {
+	public static bool activewait;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class BombDisposeTimer : MonoBehaviour {
+	public static float activationTime;
+}

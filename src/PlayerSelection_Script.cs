@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class PlayerSelection_Script : MonoBehaviour {
+	public static int BIKEIndex;
+}
