@@ -279,7 +279,7 @@ namespace UnityEngine.SceneManagement {
 	/// Start once, Update, then the Invokes and coroutines that are due on game time.
 	/// </summary>
 	public static class SceneRunner {
-		public const float frameTime = 0.02f;
+		const float frameTime = 0.02f;
 		internal static List<GameObject> objects = new List<GameObject> ();
 		static List<(double due, Action action)> waits = new List<(double, Action)> ();
 		static double clock;

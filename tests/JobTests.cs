@@ -41,11 +41,12 @@ public class JobTests {
 			Do ("enter " + racer + " LapLine");
 	}
 
-	// The player and then every opponent finish lap 1; the player is first home on lap 2 of 2.
-	static void Win () {
+	// The player and then every opponent finish lap 1; on lap 2 of 2 the player is first home, or
+	// second behind Dalmatian.
+	static void Finish (bool first) {
 		Cross ("Player");
 		Cross (opponents);
-		Cross ("Player");
+		Cross (first ? new [] { "Player" } : new [] { "Dalmatian", "Player" });
 	}
 
 	[Fact]
@@ -245,7 +246,7 @@ public class JobTests {
 	public void Knockouts_AWonRoundHidesItsOpponentInLaterChampionshipRaces () {
 		PlayerPrefs.SetInt ("round", 1);
 		Open ("GamePlay", "ChampionShip");
-		Win ();
+		Finish (true);
 		Do ("wait 0.6");
 		Assert.Equal (2, PlayerPrefs.GetInt ("round"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Cycle 2"));
@@ -263,9 +264,7 @@ public class JobTests {
 	public void EndOfRace_GameOverOpensItsPanelAndAsksForAdsOnce () {
 		Open ("GamePlay", "ChampionShip");
 		var gui = Script<GuiController> ("GameController");
-		Cross ("Player");
-		Cross (opponents);
-		Cross ("Dalmatian", "Player");
+		Finish (false);
 		Do ("wait 1");
 		Assert.True (gui.GameOverPanel.activeSelf);
 		Assert.False (gui.GamePlayPanel.activeSelf || gui.PausePanel.activeSelf);
@@ -282,7 +281,7 @@ public class JobTests {
 		var gui = Script<GuiController> ("GameController");
 		var player = GameObject.Find ("Player");
 		player.GetComponent<Animator> ().SetBool ("Butterfly", true);
-		Win ();
+		Finish (true);
 		Assert.False (gui.GamePlayPanel.activeSelf || gui.PausePanel.activeSelf);
 		Do ("wait 0.4");
 		Assert.True (player.GetComponent<PlayerAnimator> ().enabled);
@@ -307,14 +306,14 @@ public class JobTests {
 	public void EndOfRace_TheRoundStopsAtFiveAndStaysOutsideChampionship () {
 		PlayerPrefs.SetInt ("round", 5);
 		Open ("GamePlay", "ChampionShip");
-		Win ();
+		Finish (true);
 		Do ("wait 1");
 		Assert.Equal (5, PlayerPrefs.GetInt ("round"));
 
 		PlayerPrefs.SetInt ("round", 2);
 		Open ("GamePlay", "FreeStyle");
 		GuiController.rand = 2;
-		Win ();
+		Finish (true);
 		Do ("wait 1");
 		Assert.Equal (2, PlayerPrefs.GetInt ("round"));
 	}
@@ -364,15 +363,13 @@ public class JobTests {
 	[Fact]
 	public void RaceButtons_EndPanelsLeadToTheMenuOrTheNextRace () {
 		Open ("GamePlay", "ChampionShip");
-		Cross ("Player");
-		Cross (opponents);
-		Cross ("Dalmatian", "Player");
+		Finish (false);
 		Do ("BtnController Video");
 		Assert.Equal ("Menu", Application.loadedLevelName);
 
 		Open ("GamePlay", "ChampionShip");
 		var gui = Script<GuiController> ("GameController");
-		Win ();
+		Finish (true);
 		Do ("BtnController Next");
 		Assert.Same (gui, Script<GuiController> ("GameController"));
 		Do ("wait 3", "BtnController Next");
