@@ -38,18 +38,20 @@ public class LapSystem : MonoBehaviour {
 				Debug.Log ("GuiController.rand :" + GuiController.rand + "Lnum :" + Lnum);
 				if (GuiController.rand == Lnum && col.gameObject.name.Contains ("Player")) { //end of the race
 
-					// A win needs Counter == 6*Lnum - 5, meaning six entries for each earlier lap
-					// plus the player arriving first. For example, a 3-lap race is won only at 13.
-					if (Knockout_Cycle.Counter == (5 * (Lnum - 1)) + Lnum) { //Mission Complete
+					// Knockout_Cycle hides one opponent for each "Cycle" pref set, so fewer racers enter each lap.
+					int racers = 6 - PlayerPrefs.GetInt ("Cycle 2") - PlayerPrefs.GetInt ("Cycle 3") - PlayerPrefs.GetInt ("Cycle 4") - PlayerPrefs.GetInt ("Cycle 5");
+					// A win needs Counter == racers*(Lnum-1) + 1, meaning one entry per racer for each earlier
+					// lap plus the player arriving first. For example, a 3-lap race of six is won only at 13.
+					if (Knockout_Cycle.Counter == ((racers - 1) * (Lnum - 1)) + Lnum) { //Mission Complete
 						GuiController.missionComplete = true; //Enable Mission complete window
 					} else { 
 						GuiController.gameOver = true; //Enable Game over window
 					}
 
 					if (Lnum > 1) {
-						// Place is the number of entries on the final lap. For example, 3 laps
+						// Place is the number of entries on the final lap. For example, 3 laps of six
 						// with Counter 15 gives 15 - 12 = 3rd.
-						PlayerPosition = Knockout_Cycle.Counter - (6 * (Lnum - 1));
+						PlayerPosition = Knockout_Cycle.Counter - (racers * (Lnum - 1));
 					} else {
 						PlayerPosition = Knockout_Cycle.Counter;
 					}

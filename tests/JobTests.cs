@@ -201,6 +201,15 @@ public class JobTests {
 		Assert.False (GuiController.gameOver);
 		Assert.Equal (1, LapSystem.PlayerPosition);
 		Assert.Equal ("2/2", lapCounter.text);
+
+		// With Dalmatian knocked out, each lap has one entry fewer.
+		PlayerPrefs.SetInt ("Cycle 2", 1);
+		Open ("GamePlay", "ChampionShip");
+		Cross ("Player");
+		Cross (opponents.Skip (1).ToArray ());
+		Cross ("Player");
+		Assert.True (GuiController.missionComplete);
+		Assert.Equal (1, LapSystem.PlayerPosition);
 	}
 
 	[Fact]
