@@ -191,8 +191,8 @@ public class GuiController : MonoBehaviour {
 		anim = GameObject.FindWithTag ("Player").GetComponent<Animator>();
 
 		// Leaves enemyAnim holding only the last enemy's Animator.
-		foreach (GameObject enemies in enemies) {
-			enemyAnim = enemies.GetComponent<Animator> ();
+		foreach (GameObject enemy in enemies) {
+			enemyAnim = enemy.GetComponent<Animator> ();
 		}
 
 		strGameOverReason ="You must tap  'Quickly'  to win the Race !!!";
@@ -273,9 +273,9 @@ public class GuiController : MonoBehaviour {
 		anim.SetBool ("Back stroke", false);
 		anim.SetBool ("Butterfly", false);
 
-		foreach (GameObject enemies in enemies) {
-			enemies.GetComponent <AIAnimator> ().enabled = false;
-			enemyAnim = enemies.GetComponent<Animator> ();
+		foreach (GameObject enemy in enemies) {
+			enemy.GetComponent <AIAnimator> ().enabled = false;
+			enemyAnim = enemy.GetComponent<Animator> ();
 			enemyAnim.SetBool ("Final", true);
 			enemyAnim.SetBool ("Swimming", false);
 			enemyAnim.SetBool ("Scuba swim", false);
