@@ -348,10 +348,8 @@ public class GuiController : MonoBehaviour {
 	public static bool pause = false;
 
 	void Update(){
-		int curBoubDis = (int)BombDisposeTimer.activationTime;
-
 		// Whole seconds times 10; for example, 12.7 gives "120".
-		timeBonusText.text = curBoubDis * 10 + string.Empty;
+		timeBonusText.text = (int)BombDisposeTimer.activationTime * 10 + string.Empty;
 
 		totalScoreText.text = PlayerPrefs.GetInt("Reward") + string.Empty;
 		
